@@ -57,6 +57,7 @@ public class LoseCanvas : MonoBehaviour {
 
         GameData._maxChakra = menu._characters[DataSaver.SelectedCharacter].ChakraVolume;
         GameData._currentChakra = GameData._maxChakra;
+        StaticReseter.ResetAll();
         SceneManager.LoadScene("Game");
     }
 }

@@ -14,8 +14,6 @@ public class SakuraSuriken : MonoBehaviour
     {
         // Detached so it moves independently of the thrower.
         transform.parent = null;
-        // Runs before SetFromTo, so _direction is still zero here.
-        _rigidbody2d.AddForce(_direction.normalized * _shiftingSpeed * Time.deltaTime);
     }
 
     void Update()
@@ -38,6 +36,8 @@ public class SakuraSuriken : MonoBehaviour
         transform.Rotate(0f, -90f, 0f);
         _direction = new Vector3(_target.x, _target.y, 0f) - transform.position;
         _direction.z = 0;
+        // Thrown once the direction is known.
+        _rigidbody2d.AddForce(_direction.normalized * _shiftingSpeed * Time.deltaTime);
     }
     
     void OnCollisionEnter2D(Collision2D coll)

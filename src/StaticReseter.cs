@@ -13,7 +13,7 @@ public class StaticReseter : MonoBehaviour
         GameData.scored = 0;
         GameData.killed = 0;
         GameData.isLose = false;
-        GameData.currentScene = CurrentScene.BEGIN;
+        GameData.currentScene = CurrentScene.Shrub;
         // Fresh lists drop any pending spawn entries from the previous run.
         PlatformChecker.enemies = new List<Enemy>();
         PlatformChecker.enemiesSpawn = new List<Vector3>();
