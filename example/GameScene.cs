@@ -79,6 +79,9 @@ public static class GameScene
         return c && c.gameObject.activeInHierarchy && c.GetComponent<Collider2D>().enabled;
     }
 
+    /// <summary>
+    /// Every object gets a box collider, so that any two can touch.
+    /// </summary>
     private static GameObject _Make(string name, Transform parent = null, bool active = true)
     {
         var go = new GameObject(name);

@@ -30,7 +30,7 @@ public static class Program
         Console.WriteLine("enemies on " + PlatformChecker.spawnedPlatform.name + ": " + string.Join(", ", enemies.Select(e => e.transform.localPosition)));
 
         cc.Action_Skill(1);
-        GameScene.Touch(cc.skills[0].GetComponent<Collider2D>(), enemies[0]);
+        GameScene.Touch(cc.skills[0].transform, enemies[0]);
         GameScene.Run(0.1f);
         foreach (SakuraSuriken suriken in Object.FindObjectsOfType<SakuraSuriken>())
             GameScene.Hit(suriken, enemies[0]);
