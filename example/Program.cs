@@ -1,6 +1,6 @@
 // The start: plays a round of the game in src/ through GameScene, pressing the buttons a player would,
 // and prints what the screens show. The first argument picks the character: 0 Naruto, 1 Sakura,
-// 2 Sasuke, 3 Kakashi.
+// 2 Sasuke, 3 Kakashi; the second the skill it uses, 1 (default) to 3.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -12,6 +12,7 @@ public static class Program
     {
         GameScene.Start(args.Length > 0 ? int.Parse(args[0]) : 0);
         CharacterController cc = GameScene.characters[DataSaver.SelectedCharacter];
+        int skill = args.Length > 1 ? int.Parse(args[1]) : 1;
         GameScene.Run(1.1f);
         _Show("round start");
 
@@ -29,13 +30,13 @@ public static class Program
         Enemy[] enemies = Object.FindObjectsOfType<Enemy>();
         Console.WriteLine("enemies on " + PlatformChecker.spawnedPlatform.name + ": " + string.Join(", ", enemies.Select(e => e.transform.localPosition)));
 
-        cc.Action_Skill(1);
-        GameScene.Touch(cc.skills[0].transform, enemies[0]);
+        cc.Action_Skill(skill);
+        GameScene.Touch(cc.skills[skill - 1].transform, enemies[0]);
         GameScene.Run(0.1f);
         foreach (SakuraSuriken suriken in Object.FindObjectsOfType<SakuraSuriken>())
             GameScene.Hit(suriken, enemies[0]);
         GameScene.Run(0.5f);
-        _Show("skill 1");
+        _Show("skill " + skill);
 
         for (int i = 2; GameData._currentHP > 0; i++)
         {
