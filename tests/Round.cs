@@ -23,11 +23,11 @@ public static class Round
     /// <summary>
     /// A platform enters the checker after the first one; returns the enemies it brought, placed.
     /// </summary>
-    public static Enemy[] Spawn(int platform = 2)
+    public static Enemy[] Spawn()
     {
         GameScene.Touch(GameScene.platformChecker, GameScene.worldShifter.platforms[0]);
         Enemy[] before = Object.FindObjectsOfType<Enemy>();
-        GameScene.Touch(GameScene.platformChecker, GameScene.worldShifter.platforms[platform]);
+        GameScene.Touch(GameScene.platformChecker, GameScene.worldShifter.platforms[2]);
         GameScene.Run(0.12f);
         return Object.FindObjectsOfType<Enemy>().Except(before).ToArray();
     }
