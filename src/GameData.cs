@@ -25,7 +25,7 @@ public class GameData : MonoBehaviour
     public Menu menu;
     public GameObject worldShifter, canvasLoose;
     public CharacterController[] cc;
-    bool _isIncremented;
+    bool _isIncremented, _isKilled;
     public GameObject canvasRating;
 
     /// <summary>
@@ -65,10 +65,10 @@ public class GameData : MonoBehaviour
         if (isLose)
             return;
 
-        // Update keeps running until _Lose sets isLose 1.5s later, so API_Killed and Invoke repeat
-        // each frame until then.
-        if (_currentHP <= 0)
+        // Update keeps running until _Lose sets isLose 1.5s later, so defeat is handled only once.
+        if (_currentHP <= 0 && !_isKilled)
         {
+            _isKilled = true;
             cc[DataSaver.SelectedCharacter].API_Killed();
             worldShifter.SetActive(false);
             Invoke("_Lose", 1.5f);
