@@ -13,7 +13,7 @@ public class PlatformChecker : MonoBehaviour
     private int _limitRandom = 1;
 
     /// <summary>
-    /// Shared with spawned enemies, which presumably add themselves; indices must line up with
+    /// Shared with spawned enemies, which add themselves in Awake; indices must line up with
     /// enemiesSpawn.
     /// </summary>
     public static List<Enemy> enemies = new List<Enemy>();
@@ -58,20 +58,20 @@ public class PlatformChecker : MonoBehaviour
         if (!platform)
             return;
         spawnedPlatform = other.transform;
-        int a = 0;
+        int layout = 0;
         // Bottom-only platforms draw 0 to 14, all lower-row layouts; others draw 0 to 20 and may
         // get upper-row spots.
         if (platform.isBottomOnly)
         {
-            a = 15;
+            layout = 15;
         }
         else
         {
-            a = 21;
+            layout = 21;
         }
         // Range is exclusive of the upper bound, so cases 21 and 22 are never chosen.
-        a = Random.Range(0, a);
-        switch (a)
+        layout = Random.Range(0, layout);
+        switch (layout)
         {
             case 0:
                 // Each added spawn point must be matched by exactly one Instantiate in the same
