@@ -62,8 +62,6 @@ public class FoxDetector : MonoBehaviour
                         _enemies.RemoveAt(_enemies.Count - 1);
                     }
                 }
-                else
-                    break;
                 break;
         }
     }
